@@ -276,7 +276,11 @@ namespace com.peldanex
                         response.ErrMsg = "交易成功";
                     }
                 }
-                else if (response != null) response.ParseXML(resXmlDoc);
+                else
+                {
+                    response = new package.Response();
+                    response.ParseXML(resXmlDoc);
+                }
             }
             //处理响应结果中的验签
             if (response != null)
@@ -412,6 +416,4 @@ namespace com.peldanex
             return sResp;
 		}
 	}
-
-    public delegate void SendCallback(package.Response response);
 }

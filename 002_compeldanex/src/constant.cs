@@ -108,7 +108,7 @@ namespace com.peldanex
 		/// <summary>
 		/// 护照
 		/// </summary>
-		[System.ComponentModel.Description("护照")]
+		[System.ComponentModel.Description("2")]
 		Passport=3,
 		/// <summary>
 		/// 军官证

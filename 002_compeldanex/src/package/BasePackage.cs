@@ -216,7 +216,7 @@ namespace com.peldanex.package
 			if(userName ==null || !Regex.IsMatch(userName, "^.{1,20}$"))throw new FormatException("用户名格式错误，应为C(1,20)");
 			m_elInfo.AppendChild(CreateValueElement("USER_NAME", userName ));
 			m_elInfo.AppendChild(CreateValueElement("USER_PASS", password));
-			if(reqSn ==null || !Regex.IsMatch(reqSn, "^.{1,30}$"))throw new FormatException("交易流水号错误，应为C(40)");
+			if(reqSn ==null || !Regex.IsMatch(reqSn, "^.{1,40}$"))throw new FormatException("交易流水号错误，应为C(40)");
 			m_elInfo.AppendChild(CreateValueElement("REQ_SN", reqSn));
 
 			m_elInfo.AppendChild(m_package.CreateElement("SIGNED_MSG"));

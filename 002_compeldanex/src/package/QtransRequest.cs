@@ -76,9 +76,10 @@ namespace com.peldanex.package
 			m_elInfo.AppendChild(CreateValueElement("LEVEL",level.ToString()));
 			XmlElement elBody=m_elBody;
 			
-			// The summary query writes MERCHANT_ID, TYPE, CONTFEE, START_DAY and END_DAY, in that
-			// order.
+			// The summary query writes MERCHANT_ID, STATUS, TYPE, CONTFEE, START_DAY and END_DAY, in
+			// that order.
 			elBody.AppendChild(CreateValueElement("MERCHANT_ID",merchantId));			
+			elBody.AppendChild(CreateValueElement("STATUS",STATUS));
 			elBody.AppendChild(CreateValueElement("TYPE",TYPE));	
 			elBody.AppendChild(CreateValueElement("CONTFEE",CONTFEE));
 			elBody.AppendChild(CreateValueElement("START_DAY",START_DAY));

@@ -1,4 +1,3 @@
-using com.peldanex.xml;
 
 namespace com.peldanex.package 
 {

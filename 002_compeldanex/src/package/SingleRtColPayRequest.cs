@@ -91,10 +91,19 @@ namespace com.peldanex.package
 			m_elBody.AppendChild(CreateValueElement("MERCHANT_ID",merchantId));
 			
 			//提交时间
-			m_elBody.AppendChild(m_package.CreateElement("SUBMIT_TIME"));
+			m_elBody.AppendChild(CreateValueElement("SUBMIT_TIME",DateTime.Now.ToString("yyyyMMddHHmmss")));
 
 			//终端号 可空
 			m_elBody.AppendChild(CreateValueElement("TERM_CODE",term_code));
+			m_elBody.AppendChild(CreateValueElement("TRACK2",track2));
+			m_elBody.AppendChild(CreateValueElement("TRACK3",track3));
+			m_elBody.AppendChild(CreateValueElement("PIN_CODE",pinCode));
+			m_elBody.AppendChild(CreateValueElement("PIN_FORMAT",GetField(pinFormat)));
+			m_elBody.AppendChild(CreateValueElement("E_USER_CODE",e_user_code));
+			m_elBody.AppendChild(CreateValueElement("VALIDATE",validDate));
+			m_elBody.AppendChild(CreateValueElement("CVV2",cvv2));
+			m_elBody.AppendChild(CreateValueElement("BANK_CODE",bankCode));
+			m_elBody.AppendChild(CreateValueElement("ACCOUNT_TYPE",GetField(accoutType)));
 
 			//账户号码
 			if(accountNo != null && Regex.IsMatch(accountNo, "^[0-9]{1,32}$"))
@@ -117,6 +126,16 @@ namespace com.peldanex.package
 			{
 				throw new FormatException("银行账户名称格式错误，应为：C(1,60)");
 			}
+
+			m_elBody.AppendChild(CreateValueElement("ACCOUNT_PROP",GetField(accountProp)));
+			m_elBody.AppendChild(CreateValueElement("AMOUNT",GetField(amount)));
+			m_elBody.AppendChild(CreateValueElement("CURRENCY",GetField(currencyType)));
+			m_elBody.AppendChild(CreateValueElement("ID_TYPE",GetField(idType)));
+			m_elBody.AppendChild(CreateValueElement("ID",ID));
+			m_elBody.AppendChild(CreateValueElement("SETTACCT",settAcct));
+			m_elBody.AppendChild(CreateValueElement("TEL",tel));
+			m_elBody.AppendChild(CreateValueElement("CUST_USERID",custUserId));
+			m_elBody.AppendChild(CreateValueElement("REMARK",remark));
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography.X509Certificates;
 using System.Xml;
-using com.peldanex.xml;
 
 
 namespace com.peldanex.package
