@@ -179,6 +179,15 @@ namespace Tests
         }
 
         [Fact]
+        public void BatchPayAnswerWithoutBody_KeepsItsError()
+        {
+            BatchPayResponse response = new BatchPayResponse();
+            response.ParseXML("<PELDANEX><INFO><TRX_CODE>310016</TRX_CODE><RET_CODE>1001</RET_CODE></INFO></PELDANEX>");
+            Assert.Equal("1001", response.RetCode);
+            Assert.Empty(response.Details);
+        }
+
+        [Fact]
         public void AnswerNotSignedByTheVerifyCert_GivesVerifyError()
         {
             PELDANEX client = Client(verify: "merchant.cer");
@@ -314,9 +323,9 @@ namespace Tests
             Assert.Throws<FormatException>(() => detail.AccountNo = "12a");
             Assert.Throws<FormatException>(() => detail.AccountName = new string('名', 33));
             Assert.Throws<FormatException>(() => detail.Amount = 0);
-            Assert.Throws<FormatException>(() => detail.Amount = 999999999999);
+            Assert.Throws<FormatException>(() => detail.Amount = 1000000000000);
             Assert.Throws<FormatException>(() => detail.Tel = new string('1', 14));
-            detail.Amount = 999999999998;
+            detail.Amount = 999999999999;
             detail.Remark = null;
             detail.Province = "";
         }

@@ -228,8 +228,10 @@ namespace com.peldanex
             {
                 resXmlDoc.LoadXml(xmlText);
             }
-            catch
+            catch (Exception e)
             {
+                m_strLastErrMsg = "解释响应报文错误:" + e.Message;
+                m_enumLastError = PeldanexError.ParseError;
                 return null;
             }
             XmlNode transCode = resXmlDoc.SelectSingleNode("/PELDANEX/INFO/TRX_CODE/node()");

@@ -506,7 +506,7 @@ namespace com.peldanex.package
 			base.ParseXML(xmlText);
 
 			details = new List<RetDetailResponse>();
-			foreach (XmlNode retDetail in m_elBody.SelectNodes("./RET_DETAILS/RET_DETAIL"))
+			if (m_elBody != null) foreach (XmlNode retDetail in m_elBody.SelectNodes("./RET_DETAILS/RET_DETAIL"))
 				details.Add(new RetDetailResponse(retDetail));
 		}
 
@@ -516,7 +516,7 @@ namespace com.peldanex.package
 			base.ParseXML(xmlDoc);
 
 			details = new List<RetDetailResponse>();
-			foreach (XmlNode retDetail in m_elBody.SelectNodes("./RET_DETAILS/RET_DETAIL"))
+			if (m_elBody != null) foreach (XmlNode retDetail in m_elBody.SelectNodes("./RET_DETAILS/RET_DETAIL"))
 				details.Add(new RetDetailResponse(retDetail));
 		}
 

@@ -417,9 +417,9 @@ namespace com.peldanex.package
 			}
 			set 
 			{
-				// Both bounds are exclusive. 1 through 999999999998 are accepted; 0, negatives and
-				// 999999999999 throw. The unit is fen, so 100 means 1.00.
-				if(value>0&&value<999999999999)
+				// 1 through 999999999999 are accepted; 0 and negatives throw. The unit is fen, so 100
+				// means 1.00.
+				if(value>0&&value<=999999999999)
 				{
 					m_nAmount=value;
 				}

@@ -377,8 +377,8 @@ namespace com.peldanex.package
 			}
 			set 
 			{
-				// Both bounds exclusive, so 1 to 999999999998 fen is accepted.
-				if(value>0&&value<999999999999)
+				// 1 to 999999999999 fen is accepted.
+				if(value>0&&value<=999999999999)
 				{
 					m_nAmount=value;
 				}
