@@ -198,8 +198,7 @@ namespace com.peldanex
 		private HttpWebRequest CreateRequest(string url, string method)
 		{
 			Uri u = new Uri(url);
-			HttpRequestCachePolicy NoCachePolicy = new HttpRequestCachePolicy(HttpRequestCacheLevel.Revalidate);
-			HttpWebRequest.DefaultCachePolicy = NoCachePolicy;
+			HttpWebRequest.DefaultCachePolicy = new HttpRequestCachePolicy(HttpRequestCacheLevel.Revalidate);
 
 			System.Net.ServicePointManager.SecurityProtocol 
 				= SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
@@ -209,7 +208,7 @@ namespace com.peldanex
 				CheckValidationResult);
 
 			ServicePointManager.CheckCertificateRevocationList = false;
-			ServicePointManager.DefaultConnectionLimit = (int) 512;
+			ServicePointManager.DefaultConnectionLimit = 512;
 			ServicePointManager.Expect100Continue = false;
 
 			HttpWebRequest httpRequest =(HttpWebRequest)WebRequest.Create(u);
@@ -319,7 +318,7 @@ namespace com.peldanex
 		{
 			if (c >= '0' && c <= '9') return (byte)(c - '0');
 			if (c >= 'a' && c <= 'f') return (byte)(c - 'a' + 10);
-			return (byte)0xFF;
+			return 0xFF;
 		}
 
 		private byte[] ToBytes(string hexStr)

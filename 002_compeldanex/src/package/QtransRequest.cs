@@ -33,12 +33,11 @@ namespace com.peldanex.package
 
 			// LEVEL goes under the info header, not the body.
 			m_elInfo.AppendChild(CreateValueElement("LEVEL",level.ToString()));
-			XmlElement elBody=m_elBody;
 			
 			// The body of a transaction query carries only the original serial number and the
 			// merchant.
-			elBody.AppendChild(CreateValueElement("QUERY_SN",QUERY_SN));
-			elBody.AppendChild(CreateValueElement("MERCHANT_ID",merchantId));			
+			m_elBody.AppendChild(CreateValueElement("QUERY_SN",QUERY_SN));
+			m_elBody.AppendChild(CreateValueElement("MERCHANT_ID",merchantId));			
 
 		}
 
@@ -74,16 +73,15 @@ namespace com.peldanex.package
 		{
 
 			m_elInfo.AppendChild(CreateValueElement("LEVEL",level.ToString()));
-			XmlElement elBody=m_elBody;
 			
 			// The summary query writes MERCHANT_ID, STATUS, TYPE, CONTFEE, START_DAY and END_DAY, in
 			// that order.
-			elBody.AppendChild(CreateValueElement("MERCHANT_ID",merchantId));			
-			elBody.AppendChild(CreateValueElement("STATUS",STATUS));
-			elBody.AppendChild(CreateValueElement("TYPE",TYPE));	
-			elBody.AppendChild(CreateValueElement("CONTFEE",CONTFEE));
-			elBody.AppendChild(CreateValueElement("START_DAY",START_DAY));
-			elBody.AppendChild(CreateValueElement("END_DAY",END_DAY));											
+			m_elBody.AppendChild(CreateValueElement("MERCHANT_ID",merchantId));			
+			m_elBody.AppendChild(CreateValueElement("STATUS",STATUS));
+			m_elBody.AppendChild(CreateValueElement("TYPE",TYPE));	
+			m_elBody.AppendChild(CreateValueElement("CONTFEE",CONTFEE));
+			m_elBody.AppendChild(CreateValueElement("START_DAY",START_DAY));
+			m_elBody.AppendChild(CreateValueElement("END_DAY",END_DAY));											
 
 		}
 
@@ -119,19 +117,18 @@ namespace com.peldanex.package
 			// The refund fixes both the transaction code and the element name to "REFUND" and
 			// ignores any caller-chosen code.
 			m_elInfo.AppendChild(CreateValueElement("LEVEL",level.ToString()));
-			XmlElement elBody=m_elBody;
 			
-			elBody.AppendChild(CreateValueElement("BUSINESS_CODE",businessCode));	
-			elBody.AppendChild(CreateValueElement("MERCHANT_ID",merchantId));	
+			m_elBody.AppendChild(CreateValueElement("BUSINESS_CODE",businessCode));	
+			m_elBody.AppendChild(CreateValueElement("MERCHANT_ID",merchantId));	
 			// The original batch number goes out as ORGBATCHID, and the original record number as
 			// ORGBATCHSN.
-			elBody.AppendChild(CreateValueElement("ORGBATCHID",REQ_SN));	
+			m_elBody.AppendChild(CreateValueElement("ORGBATCHID",REQ_SN));	
 						
-			elBody.AppendChild(CreateValueElement("ORGBATCHSN",SN));
-			elBody.AppendChild(CreateValueElement("ACCOUNT_NO",ACCOUNT_NO));
-			elBody.AppendChild(CreateValueElement("ACCOUNT_NAME",ACCOUNT_NAME));
+			m_elBody.AppendChild(CreateValueElement("ORGBATCHSN",SN));
+			m_elBody.AppendChild(CreateValueElement("ACCOUNT_NO",ACCOUNT_NO));
+			m_elBody.AppendChild(CreateValueElement("ACCOUNT_NAME",ACCOUNT_NAME));
 			// Amount is passed through as text without any range check.
-			elBody.AppendChild(CreateValueElement("AMOUNT",AMOUNT));
+			m_elBody.AppendChild(CreateValueElement("AMOUNT",AMOUNT));
 			
 
 		}

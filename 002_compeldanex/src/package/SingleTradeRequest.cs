@@ -34,50 +34,49 @@ namespace com.peldanex.package
 			m_elInfo.AppendChild(CreateValueElement("LEVEL",level.ToString()));
 			
 			//解析参数
-			XmlElement elBody=m_elBody;
 			
 			// Elements are appended in this fixed order. The body is complete once the constructor
 			// returns.
-			elBody.AppendChild(CreateValueElement("BUSINESS_CODE", businessCode));
-			elBody.AppendChild(CreateValueElement("MERCHANT_ID",merchantId));
+			m_elBody.AppendChild(CreateValueElement("BUSINESS_CODE", businessCode));
+			m_elBody.AppendChild(CreateValueElement("MERCHANT_ID",merchantId));
             // Local time when the request object is built, as 14 digits, for example
             // 20240101093000.
-            elBody.AppendChild(CreateValueElement("SUBMIT_TIME", DateTime.Now.ToString("yyyyMMddHHmmss")));
+            m_elBody.AppendChild(CreateValueElement("SUBMIT_TIME", DateTime.Now.ToString("yyyyMMddHHmmss")));
             // E_USER_CODE takes the merchant ID, not the package's EUserCode.
-            elBody.AppendChild(CreateValueElement("E_USER_CODE", merchantId));
+            m_elBody.AppendChild(CreateValueElement("E_USER_CODE", merchantId));
             // Written as empty elements, not left out.
-            elBody.AppendChild(CreateValueElement("VALIDATE", ""));
-            elBody.AppendChild(CreateValueElement("CVV2", ""));
+            m_elBody.AppendChild(CreateValueElement("VALIDATE", ""));
+            m_elBody.AppendChild(CreateValueElement("CVV2", ""));
 
-            elBody.AppendChild(CreateValueElement("BANK_CODE", single.BankCode));
+            m_elBody.AppendChild(CreateValueElement("BANK_CODE", single.BankCode));
             // Fixed to "00" whatever single.AccountType holds. Account property, currency and ID
             // type below are fixed the same way.
-            elBody.AppendChild(CreateValueElement("ACCOUNT_TYPE", "00"));
-            elBody.AppendChild(CreateValueElement("ACCOUNT_NO", single.AccountNo));
-            elBody.AppendChild(CreateValueElement("ACCOUNT_NAME", single.AccountName));
+            m_elBody.AppendChild(CreateValueElement("ACCOUNT_TYPE", "00"));
+            m_elBody.AppendChild(CreateValueElement("ACCOUNT_NO", single.AccountNo));
+            m_elBody.AppendChild(CreateValueElement("ACCOUNT_NAME", single.AccountName));
 
 			//帳戶性質 0-私人 
-            elBody.AppendChild(CreateValueElement("ACCOUNT_PROP", "0"));
+            m_elBody.AppendChild(CreateValueElement("ACCOUNT_PROP", "0"));
 			//金額                        
-            elBody.AppendChild(CreateValueElement("AMOUNT", single.Amount.ToString()));
+            m_elBody.AppendChild(CreateValueElement("AMOUNT", single.Amount.ToString()));
             //幣種 "CNY" 
-            elBody.AppendChild(CreateValueElement("CURRENCY", "CNY"));
+            m_elBody.AppendChild(CreateValueElement("CURRENCY", "CNY"));
             //证件类型 0-身份证
-            elBody.AppendChild(CreateValueElement("ID_TYPE", "0"));
+            m_elBody.AppendChild(CreateValueElement("ID_TYPE", "0"));
 			//証件號碼
-            elBody.AppendChild(CreateValueElement("ID", single.ID));
+            m_elBody.AppendChild(CreateValueElement("ID", single.ID));
             //结算账户名 可空 <xs:element name="SETTACCT" type="peldanex:C40" minOccurs="0" />
-            elBody.AppendChild(CreateValueElement("SETTACCT", ""));
+            m_elBody.AppendChild(CreateValueElement("SETTACCT", ""));
 			//手機號碼
-            elBody.AppendChild(CreateValueElement("TEL", single.Tel));
+            m_elBody.AppendChild(CreateValueElement("TEL", single.Tel));
 			//平台商戶帳號
-			elBody.AppendChild(CreateValueElement("CUST_USERID",single.CustUserID));
+			m_elBody.AppendChild(CreateValueElement("CUST_USERID",single.CustUserID));
             //结算组标志 可空
-            elBody.AppendChild(CreateValueElement("SETTGROUPFLAG", ""));
+            m_elBody.AppendChild(CreateValueElement("SETTGROUPFLAG", ""));
             //摘要 可空
-            elBody.AppendChild(CreateValueElement("SUMMARY", ""));
+            m_elBody.AppendChild(CreateValueElement("SUMMARY", ""));
 			//備註
-			elBody.AppendChild(CreateValueElement("REMARK",single.Remark));
+			m_elBody.AppendChild(CreateValueElement("REMARK",single.Remark));
 		}
 
 		/// <summary>
