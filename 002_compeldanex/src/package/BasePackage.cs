@@ -296,7 +296,7 @@ namespace com.peldanex.package
             if ((xmlItem = (XmlElement) m_package.SelectSingleNode("/PELDANEX/BODY/TRANS_SUM/TOTAL_ITEM")) != null)
             {
                 xmlItem.RemoveAll();
-                xmlItem.AppendChild(m_package.CreateTextNode((details.Count).ToString()));
+                xmlItem.AppendChild(m_package.CreateTextNode(details.Count.ToString()));
             }
             if ((xmlItem = (XmlElement) m_package.SelectSingleNode("/PELDANEX/BODY/TRANS_SUM/TOTAL_SUM")) != null)
             {
@@ -336,7 +336,7 @@ namespace com.peldanex.package
 	{
 		public BatchCollectionRequest(string userName, string password, string reqSn, int level,
 			string businessCode, string merchantId)
-			: base("310016", userName, password,reqSn, level
+			: base(InternalConstants.BatchCollectTrxCode, userName, password,reqSn, level
             , businessCode, merchantId)
         {
         }
@@ -488,7 +488,7 @@ namespace com.peldanex.package
 	{
         public BatchPayRequest(string userName, string password, string reqSn, int level
 			, string businessCode, string merchantId)
-            : base("310016", userName, password, reqSn, level
+            : base(InternalConstants.BatchPayTrxCode, userName, password, reqSn, level
                 , businessCode, merchantId)
         { }
 	}
