@@ -24,7 +24,7 @@ namespace com.peldanex.package
 		private String m_strBankName;
 		private AccountProp m_enumAccountProp;
 		private long m_nAmount;
-		private Currency m_strCurrency;
+		private Currency m_enumCurrency;
 		private String m_strProtocol;
 		private String m_strProtocolUserID;
 		private IDType m_enumIDType;
@@ -440,11 +440,11 @@ namespace com.peldanex.package
 		{
 			get
 			{
-				return m_strCurrency;
+				return m_enumCurrency;
 			}
 			set 
 			{
-				m_strCurrency=value;
+				m_enumCurrency=value;
 			}
 		}
 		
@@ -657,9 +657,9 @@ namespace com.peldanex.package
 			{
 				elRoot.AppendChild(CreateValueElement(doc,"AMOUNT",GetField(m_nAmount)));
 			}
-			if (m_strCurrency != Currency.Default )
+			if (m_enumCurrency != Currency.Default )
 			{
-				elRoot.AppendChild(CreateValueElement(doc,"CURRENCY",GetField(m_strCurrency)));
+				elRoot.AppendChild(CreateValueElement(doc,"CURRENCY",GetField(m_enumCurrency)));
 			}
 			if (m_strProtocol != null && m_strProtocol.Length > 0)
 			{

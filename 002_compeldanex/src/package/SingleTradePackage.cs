@@ -16,18 +16,18 @@ namespace com.peldanex.package
 		private String m_strSn;
 		private String m_strEUserCode;
 		private String m_strBankCode;
-		private String m_enumAccountType;
+		private String m_strAccountType;
 		private String m_strAccountNo;
 		private String m_strAccountName;
 		private String m_strProvince;
 		private String m_strCity;
 		private String m_strBankName;
-		private String m_enumAccountProp;
+		private String m_strAccountProp;
 		private long m_nAmount;
 		private String m_strCurrency;
 		private String m_strProtocol;
 		private String m_strProtocolUserID;
-		private String m_enumIDType;
+		private String m_strIDType;
 		private String m_strID;
 		private String m_strTel;
 		private String m_strCustUserID;
@@ -42,9 +42,9 @@ namespace com.peldanex.package
 			m_nAmount=-1;
 			// String defaults: "0" account property, "00" account type, "0" ID type, "CNY"
 			// currency.
-			m_enumAccountProp="0";
-			m_enumAccountType="00";
-			m_enumIDType="0";
+			m_strAccountProp="0";
+			m_strAccountType="00";
+			m_strIDType="0";
 			m_strCurrency="CNY";
 		}
 
@@ -207,12 +207,12 @@ namespace com.peldanex.package
 		{
 			get
 			{
-				return m_enumAccountType;
+				return m_strAccountType;
 			}
 			set 
 			{
 				// No check. Null is stored as is.
-				m_enumAccountType=value;
+				m_strAccountType=value;
 			}
 		}
 		
@@ -354,12 +354,12 @@ namespace com.peldanex.package
 		{
 			get
 			{
-				return m_enumAccountProp;
+				return m_strAccountProp;
 			}
 			set 
 			{
 				// No check. The default is "0".
-				m_enumAccountProp=value;
+				m_strAccountProp=value;
 			}
 		}
 		
@@ -468,12 +468,12 @@ namespace com.peldanex.package
 		{
 			get
 			{
-				return m_enumIDType;
+				return m_strIDType;
 			}
 			set 
 			{
 				// No check. The default is "0".
-				m_enumIDType=value;
+				m_strIDType=value;
 			}
 		}
 		
