@@ -39,10 +39,6 @@ namespace com.peldanex
         /// 单笔委托收款_交易代码
         /// </summary>
         internal const String SingleColTrxCode = "100011";
-        /// <summary>
-        /// Has no doc comment. Sits between the single collection code 100011 and the reversal code
-        /// 100012.
-        /// </summary>
         internal const String PorceSingleColTrxCode = "100013";
         /// <summary>
         /// 扣款重整_交易代码

@@ -13,9 +13,6 @@ namespace com.peldanex
 		ConnectError=2,
 		ResponseError=3,
 		VerifyError=4,
-		/// <summary>
-		/// The last member ends with a trailing comma, which C# allows.
-		/// </summary>
 		ParseError=5,
 	}
 
